@@ -1,0 +1,50 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+public class TimerScript : MonoBehaviour {
+    public float TotaltimerValue = 0f;
+    public Gameplay_Script_Handler GSH;
+    public Text TimerImage;
+    public bool Stop = false;
+    float currentTime = 0f;
+	// Use this for initialization
+	void Start () {
+
+        GSH = GameObject.FindGameObjectWithTag("GSH").GetComponent<Gameplay_Script_Handler>();
+        TimerImage = gameObject.transform.GetChild(0).GetComponent<Text>();
+        // The countdown starts from TotaltimerValue; the display shows whole seconds rounded
+        // toward zero.
+        currentTime = TotaltimerValue;
+
+    }
+
+    // Update is called once per frame
+    void Update () {
+        // Decrement the timer by the time between each frame
+        if (!Stop)
+        {
+            if (currentTime > 0f)
+            {
+                currentTime -= Time.deltaTime;
+                TimerImage.text = "" + (int)currentTime;
+            }
+            else
+            {
+                // Once time runs out this starts a new coroutine every frame until Stop is set, so
+                // each one calls the fail dialog a second later.
+                StartCoroutine(Delay_Fail());
+            }
+        }
+	}
+
+    IEnumerator Delay_Fail()
+    {
+        yield return new WaitForSeconds(1f);
+        if (GSH != null)
+        {
+            Debug.Log("Delay_Fail..kdhsafda");
+            GSH.level_fail_dailoug();
+        }
+    }
+}
