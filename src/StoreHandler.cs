@@ -46,7 +46,7 @@ public class StoreHandler : MonoBehaviour
         {
             
             removeAdsButton.SetActive(false);
-            ConsoliPELDERIXUtills.removeAds();
+            ConsoliGSSUtills.removeAds();
             ConsoliAds.Instance.LogScreen(ConsoliAds.Instance.productName + " => Store => Remove Ads Purchased");
             Debug.Log("Remove Ads Purchased");
         }

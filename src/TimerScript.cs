@@ -4,14 +4,14 @@ using UnityEngine;
 using UnityEngine.UI;
 public class TimerScript : MonoBehaviour {
     public float TotaltimerValue = 0f;
-    public Gameplay_Script_Handler GSH;
+    public GpUiManager GSH;
     public Text TimerImage;
     public bool Stop = false;
     float currentTime = 0f;
 	// Use this for initialization
 	void Start () {
 
-        GSH = GameObject.FindGameObjectWithTag("GSH").GetComponent<Gameplay_Script_Handler>();
+        GSH = GameObject.FindGameObjectWithTag("GSH").GetComponent<GpUiManager>();
         TimerImage = gameObject.transform.GetChild(0).GetComponent<Text>();
         // The countdown starts from TotaltimerValue; the display shows whole seconds rounded
         // toward zero.
@@ -44,7 +44,7 @@ public class TimerScript : MonoBehaviour {
         if (GSH != null)
         {
             Debug.Log("Delay_Fail..kdhsafda");
-            GSH.level_fail_dailoug();
+            GSH.ShowLevelFailDialogue();
         }
     }
 }
