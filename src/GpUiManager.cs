@@ -171,13 +171,13 @@ public class GpUiManager : MonoBehaviour
             if (levelNumber <= GameConstants.TotalLevels)
             {
                 timerFiller.fillAmount -= timeDecreaseAmount * Time.deltaTime;
-                // Running out of time only freezes the bars and sets failure reason 0. This method
-                // never opens the fail dialogue.
+                // Running out of time freezes the bars and fails the level with reason 0.
                 if (timerFiller.fillAmount <= 0)
                 {
                     timerFiller.fillAmount = 0;
                     isGamePaused = true;
                     GameConstants.reasonOfFailure = 0;
+                    ShowLevelFailDialogue();
                 }
             }
         }
@@ -304,12 +304,13 @@ public class GpUiManager : MonoBehaviour
 
 
     /// <summary>
-    /// This hides the given dialogue and lets the bars run again. It does not touch Time.timeScale.
+    /// This hides the given dialogue, lets the bars run again and restores normal time.
     /// </summary>
     public void ShowControls(GameObject dialogueReference)
     {
         dialogueReference.SetActive(false);
         isGamePaused = false;
+        Time.timeScale = 1;
         EnableGamePlayBar(true);
     }
 
@@ -396,6 +397,7 @@ public class GpUiManager : MonoBehaviour
             SoundManager.instance.levelCompleted = true;
             SoundManager.instance.PlayLevelCompleteSound();
             tutorialEndDialogue.SetActive(true);
+            StartCoroutine(ShowCoins(false));
         }
     }
     public void ShowLevelCompleteDialogue()
@@ -539,6 +541,8 @@ public class GpUiManager : MonoBehaviour
             // The fail dialogue opens one second after the failure, and the ad one second after
             // that.
             StartCoroutine(LevelfailDialogeActive());
+            StartCoroutine(ShowReason());
+            ShowInApp();
 
             StartCoroutine(CallAd(2));
         }

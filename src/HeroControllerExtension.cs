@@ -44,7 +44,7 @@ public class HeroControllerExtension : MonoBehaviour
 	}
     public void ApplyDamage(float damage)
     {
-        if(GameConstants.levelFailed == false || GameConstants.levelComplete == false){
+        if(GameConstants.levelFailed == false && GameConstants.levelComplete == false){
 
 		healthLeft -= damage;
 		// Health never goes below 0, which keeps the normalized value within 0 to 1.

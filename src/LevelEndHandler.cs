@@ -11,6 +11,19 @@ public class LevelEndHandler : MonoBehaviour
 
     void OnEnable()
     {
+        ConsoliAds.RewardedVideoCompleted += RewardedVideoCompleted;
+    }
+    void OnDisable()
+    {
+        ConsoliAds.RewardedVideoCompleted -= RewardedVideoCompleted;
+    }
+    void RewardedVideoCompleted()
+    {
+        // Only a video watched to unlock the next level is rewarded here.
+        if (GameConstants.unlockNextLevel)
+        {
+            VideoCompleted();
+        }
     }
     private void Start()
     {

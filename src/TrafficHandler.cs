@@ -7,7 +7,7 @@ public class TrafficHandler : MonoBehaviour {
     public GameObject[] civilians;
 	// Use this for initialization
 	void Start () {
-		
+		StartCoroutine(HandleTrafficCars());
 	}
     /// <summary>
     /// Disables traffic and civilians per level; the array indexes used here must exist in the

@@ -23,8 +23,9 @@ public class TrailEffectManager : MonoBehaviour {
 	}
 
 	IEnumerator showTrailBack(){
-		// Shrinks the trail until its time is 0.1 or less, then switches to growing.
-		if (trailRender.time > 0.1f) {
+		// Shrinks the trail until its time is about 0.1, then switches to growing; float steps of
+		// 0.05 land just above 0.1, so the bound leaves room for that.
+		if (trailRender.time > 0.11f) {
 			trailRender.time -= 0.05f;
 		} else {
 			isMoveUp = true;
@@ -34,7 +35,7 @@ public class TrailEffectManager : MonoBehaviour {
 		showTrailEffect ();
 	}
 	IEnumerator showTrailNext(){
-		if (trailRender.time < 0.1f) {
+		if (trailRender.time < 0.15f) {
 			trailRender.time += 0.05f;
 		} else {
 			isMoveUp = false;
