@@ -263,8 +263,7 @@ namespace UnityEngine
             resumeAt = Time.time + (routine.Current is WaitForSeconds w ? w.seconds : 0);
         }
 
-        // A little slack lets sums of float steps reach the wait they add up to.
-        internal bool Due => !done && Host.frame > frame && Time.time + 1e-4f >= resumeAt;
+        internal bool Due => !done && Host.frame > frame && Host.Reached(resumeAt);
     }
 
     public class WaitForSeconds
@@ -280,6 +279,9 @@ namespace UnityEngine
         internal static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
         internal static int frame;
         public static readonly List<string> Log = new List<string>();
+
+        // A little slack lets sums of float frame steps reach the time they add up to.
+        internal static bool Reached(float at) => Time.time + 1e-4f >= at;
 
         // One frame of the given seconds: Start where due, FixedUpdate, Update and LateUpdate,
         // then the coroutines and destroys that are due.
@@ -314,7 +316,7 @@ namespace UnityEngine
                 c.Step();
             }
             coroutines.RemoveAll(c => c.done);
-            foreach (var d in destroys.Where(d => d.at <= Time.time + 1e-4f).ToList())
+            foreach (var d in destroys.Where(d => Reached(d.at)).ToList())
             {
                 destroys.Remove(d);
                 // The scripts destroy only game objects.
