@@ -175,6 +175,8 @@ public class HudTests : SceneTest
 
         hud.ShowLevelCompleteDialogue();
         hud.ShowLevelCompleteDialogue();
+        hud.ShowLevelFailDialogue();
+        Assert.Equal(0, GameConstants.levelFailCount);
         Assert.Equal(4, PlayerPrefs.GetInt(MyPlayerPrefs.LevelsUnlocked, 0));
         Assert.Equal(4, PlayerPrefs.GetInt("unlockLevel", 0));
         Assert.Equal(hud.coinsPerLevel[3], PlayerPrefs.GetInt(MyPlayerPrefs.coins, 0));
@@ -226,6 +228,9 @@ public class HudTests : SceneTest
         scene.Load();
         hud.ShowLevelFailDialogue();
         hud.ShowLevelFailDialogue();
+        hud.ShowLevelCompleteDialogue();
+        hud.TutuorialEnd();
+        Assert.Equal(0, PlayerPrefs.GetInt(MyPlayerPrefs.coins, 0));
         Assert.Equal(1, GameConstants.levelFailCount);
         Assert.True(hud.doubleTimeButton.activeSelf);
         Assert.False(hud.doubleHealthButton.activeSelf);

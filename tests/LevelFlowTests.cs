@@ -20,8 +20,10 @@ public class LevelFlowTests : SceneTest
         Assert.True(GameConstants.TakeToSs && GameConstants.PlayLevel);
         Assert.Equal(1, Time.timeScale);
         GameConstants.PlayLevel = false;
+        Time.timeScale = 0.00001f;
         end.RestartClicked();
         Assert.True(GameConstants.PlayLevel);
+        Assert.Equal(1, Time.timeScale);
         Time.timeScale = 0.00001f;
         end.HomeClicked();
         Assert.Equal(1, Time.timeScale);

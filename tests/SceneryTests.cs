@@ -31,6 +31,10 @@ public class SceneryTests : SceneTest
     [Theory]
     [InlineData(10, false, 5)]
     [InlineData(6, true, 2)]
+    [InlineData(0, true, 2)]
+    [InlineData(4, true, 4)]
+    [InlineData(2, true, 3)]
+    [InlineData(16, true, 4)]
     public void TrafficIsThinnedPerLevel(int level, bool civiliansStay, int carsLeft)
     {
         GameConstants.currentLevel = level;

@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -21,12 +22,33 @@ public class SoundTests : SceneTest
         Assert.Equal(0.5f, second.soundValue);
 
         first.SetGp(true);
-        Assert.True(first.gp.isPlaying);
         Assert.Equal(0.3f, first.gp.volume);
-        first.SetGp(false);
-        Assert.False(first.gp.isPlaying);
         first.PlayBlastSound();
         Assert.Equal(0.5f, first.blastSound.volume);
+    }
+
+    [Fact]
+    public void EachPlayOrSetMethodDrivesItsOwnSourceAtAVolumeSetting()
+    {
+        var sound = scene.Sound();
+        scene.Load();
+        sound.musicValueChanged(0.3f);
+        sound.soundValueChanged(0.5f);
+        var sources = typeof(SoundManager).GetFields().Select(f => f.GetValue(sound)).OfType<AudioSource>().ToArray();
+        foreach (var method in typeof(SoundManager).GetMethods().Where(m => m.DeclaringType == typeof(SoundManager)
+            && (m.Name.StartsWith("Play") || m.Name.StartsWith("Set")) && m.Name != "PlayEnemyFireSound"))
+        {
+            bool toggles = method.GetParameters().Length == 1;
+            method.Invoke(sound, toggles ? new object[] { true } : null);
+            var playing = Assert.Single(sources, source => source.isPlaying);
+            Assert.Contains(playing.volume, new[] { 0.3f, 0.5f });
+            if (toggles)
+            {
+                method.Invoke(sound, new object[] { false });
+            }
+            Assert.Equal(toggles, !playing.isPlaying);
+            playing.Stop();
+        }
     }
 
     [Fact]

@@ -36,10 +36,12 @@ public class StoreTests : SceneTest
     [Fact]
     public void OwnedUpgradesStayHiddenAndRemovedAdsShowNoMore()
     {
+        PlayerPrefs.SetInt(MyPlayerPrefs.doubleTime, 1);
         PlayerPrefs.SetInt(MyPlayerPrefs.doubleStamina, 1);
+        PlayerPrefs.SetInt(MyPlayerPrefs.doubleHealth, 1);
         var store = Store();
-        Assert.False(store.doubleStaminaButton.activeSelf);
-        Assert.True(store.doubleHealthButton.activeSelf);
+        Assert.False(store.doubleTimeButton.activeSelf || store.doubleStaminaButton.activeSelf || store.doubleHealthButton.activeSelf);
+        Assert.True(store.removeAdsButton.activeSelf);
 
         store.PurchaseSuccessful("com.pelderix.futuristic.airplane.robot.transform.war.remove_ads");
         Assert.False(store.removeAdsButton.activeSelf);

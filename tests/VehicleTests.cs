@@ -59,6 +59,10 @@ public class VehicleTests : SceneTest
         Assert.Equal(0, sub.transform.position.z);
         Assert.True(scene.manager.robotButton.activeSelf);
         SubmarineController.isInRange = false;
+        sub.UpBtnReleased();
+        sub.DownBtnPressed();
+        Run(0.1f);
+        Assert.True(sub.transform.position.y < 167);
 
         sub.ApplyDamage(30);
         Assert.Equal(0.7f, scene.hud.healthBarFiller.fillAmount, 3);
