@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Spawns the level's enemies while shouldSpawn is set; flashEnemies marks the remaining ones.
+/// Holds the scene's spawner instance and its two flags, which FlyingEnemyHandler sets once the
+/// level's flying enemies are all destroyed: shouldSpawn (whether more enemies come) and
+/// flashEnemies (whether the enemies flash).
 /// </summary>
 public class EnemySpawner : MonoBehaviour
 {

@@ -1,4 +1,5 @@
 using System.Linq;
+using System.Reflection;
 using Soomla.Store;
 using UnityEngine;
 using UnityEngine.SceneManagement;
@@ -43,7 +44,7 @@ public class StoreTests : SceneTest
         Assert.False(store.doubleTimeButton.activeSelf || store.doubleStaminaButton.activeSelf || store.doubleHealthButton.activeSelf);
         Assert.True(store.removeAdsButton.activeSelf);
 
-        store.PurchaseSuccessful("com.pelderix.futuristic.airplane.robot.transform.war.remove_ads");
+        store.PurchaseSuccessful((string)typeof(StoreHandler).GetField("removeAds", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(store));
         Assert.False(store.removeAdsButton.activeSelf);
         Host.Log.Clear();
         ConsoliGSSUtills.showAd(2);
