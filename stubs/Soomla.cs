@@ -1,14 +1,11 @@
 // Stand-in for the types of the Soomla store SDK that the game's event classes build on: the
-// event base keeps its sender; the item types carry nothing the game reads.
+// event base takes a sender that the game never reads; the item types carry nothing either.
 namespace Soomla
 {
     public class SoomlaEvent
     {
-        public readonly object Sender;
-
         public SoomlaEvent(object sender)
         {
-            Sender = sender;
         }
     }
 }
