@@ -223,7 +223,7 @@ public class GpUiManager : MonoBehaviour
         // direction. It restarts the cooldown overlay at zero.
         if (rocketLauncherButton.interactable.Equals(!check))
         {
-            StartCoroutine(fillNow());
+            StartCoroutine("fillNow");
             rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(true);
             rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 0;
         }
@@ -630,7 +630,7 @@ public class GpUiManager : MonoBehaviour
         {
             StopCoroutine("startFilling");
         }
-        StartCoroutine(startFilling(0.1f));
+        StartCoroutine("startFilling", 0.1f);
     }
 
     /// <summary>
@@ -656,7 +656,7 @@ public class GpUiManager : MonoBehaviour
             else
             {
                 rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val; ;
-                StartCoroutine(startFilling(0.1f));
+                StartCoroutine("startFilling", 0.1f);
             }
         }
         else

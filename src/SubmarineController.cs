@@ -226,7 +226,9 @@ public class SubmarineController : MonoBehaviour
 		
 		if (colinfo.CompareTag ("InRange")) {
 			isInRange = false;
-			_rocketButton.GetComponent<Animator> ().enabled = false;
+			if (_rocketButton) {
+				_rocketButton.GetComponent<Animator> ().enabled = false;
+			}
 		}
 	}
 	public void ApplyDamage (float damage)

@@ -31,8 +31,8 @@ public class TimerScript : MonoBehaviour {
             }
             else
             {
-                // Once time runs out this starts a new coroutine every frame until Stop is set, so
-                // each one calls the fail dialog a second later.
+                // Once time runs out the countdown stops and the fail dialog is called a second later.
+                Stop = true;
                 StartCoroutine(Delay_Fail());
             }
         }

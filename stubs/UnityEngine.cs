@@ -237,6 +237,12 @@ namespace UnityEngine
             return c;
         }
 
+        public Coroutine StartCoroutine(string methodName, object value = null)
+        {
+            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+            return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
+        }
+
         public void StopCoroutine(string methodName)
         {
             Host.coroutines.Where(c => c.owner == this && c.method == methodName).ToList().ForEach(c => c.done = true);

@@ -66,6 +66,7 @@ public class LevelFlowTests : SceneTest
         Assert.False(GameConstants.levelFailed);
         Run(1);
         Assert.True(GameConstants.levelFailed);
+        Assert.Single(Host.Log, "Delay_Fail..kdhsafda");
     }
 
     [Fact]
