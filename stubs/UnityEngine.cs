@@ -194,17 +194,17 @@ namespace UnityEngine
     {
         internal bool awoken, started;
 
-        internal void Send(string method, object value = null)
+        internal object Send(string method, object value = null)
         {
             for (var type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
             {
                 var m = type.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == method);
                 if (m != null)
                 {
-                    m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
-                    return;
+                    return m.Invoke(this, BindingFlags.DoNotWrapExceptions, null, m.GetParameters().Length == 0 ? null : new[] { value }, null);
                 }
             }
+            return null;
         }
 
         internal void Activate()
@@ -237,11 +237,7 @@ namespace UnityEngine
             return c;
         }
 
-        public Coroutine StartCoroutine(string methodName, object value = null)
-        {
-            var m = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            return StartCoroutine((IEnumerator)m.Invoke(this, value == null ? null : new[] { value }));
-        }
+        public Coroutine StartCoroutine(string methodName, object value = null) => StartCoroutine((IEnumerator)Send(methodName, value));
 
         public void StopCoroutine(string methodName)
         {
