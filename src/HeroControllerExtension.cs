@@ -53,8 +53,7 @@ public class HeroControllerExtension : MonoBehaviour
 			healthLeft = 0;
 		}
 
-			var normalized = normalizeHealth();
-			NormalizedHealthLeft?.Invoke(normalized);
+			NormalizedHealthLeft?.Invoke(normalizeHealth());
 		}
     }
     /// <summary>
@@ -104,8 +103,7 @@ public class HeroControllerExtension : MonoBehaviour
         }
 
 
-		var normalized = normalizeHealth();
-		NormalizedHealthLeft?.Invoke(normalized);
+		NormalizedHealthLeft?.Invoke(normalizeHealth());
     }
 
 	public void HandleLandingEffect()

@@ -243,9 +243,7 @@ public class SubmarineController : MonoBehaviour
 				healthLeft = 0f;
 			}
 
-			float w = normalizeHealth ();
-
-			GamePlayManager.instance.ConsumeSubmarineHealth (w);
+			GamePlayManager.instance.ConsumeSubmarineHealth (normalizeHealth ());
 		}
 	}
 	public float normalizeHealth()
