@@ -14,7 +14,7 @@ public class HomingMissile_Launcher : MonoBehaviour
     public GameObject            noTarget;
     public GameObject            target;
     public GameObject[]          enemiesInScene;
-    private GameObject           temp;
+    private GameObject           closestEnemy;
 
 
     public float velocity;
@@ -84,13 +84,13 @@ public class HomingMissile_Launcher : MonoBehaviour
             Vector3 dirToTarget = enemiesInScene[i].transform.position - rocketLauncher.transform.position;
             float dSqrToTarget = dirToTarget.sqrMagnitude;
             if (dSqrToTarget < closestSqrDist) {
-                temp = enemiesInScene[i];
+                closestEnemy = enemiesInScene[i];
                 closestSqrDist = dSqrToTarget;
             }
         }
 
-        // With an empty list this returns whatever temp held before, possibly null.
-        return temp;
+        // With an empty list this returns whatever closestEnemy held before, possibly null.
+        return closestEnemy;
     }
 	void OnCollisionEnter(Collision col)
 	{
