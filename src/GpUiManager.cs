@@ -650,12 +650,12 @@ public class GpUiManager : MonoBehaviour
             {
                 rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount = 1;
                 rocketLauncherButton.gameObject.transform.GetChild(0).gameObject.SetActive(false);
-                rocketLauncherButton.GetComponent<Button>().interactable = true;
+                rocketLauncherButton.interactable = true;
                 StopCoroutine("startFilling");
             }
             else
             {
-                rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val; ;
+                rocketLauncherButton.gameObject.transform.GetChild(0).GetComponent<Image>().fillAmount += val;
                 StartCoroutine("startFilling", 0.1f);
             }
         }
